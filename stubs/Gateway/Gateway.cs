@@ -10,6 +10,8 @@ using KNmPlpatBD.ServiceReference;
 
 namespace Gateway
 {
+    // Mono hands a fault's message to the client only with exception details included.
+    [ServiceBehavior(IncludeExceptionDetailInFaults = true)]
     public class GatewayService : IGatewayService
     {
         /// <summary>
