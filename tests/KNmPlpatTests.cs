@@ -3,7 +3,6 @@ using System.IO;
 using System.Runtime.InteropServices;
 using System.ServiceModel;
 using Gateway;
-using KNmPlpatBD;
 using Xunit;
 
 namespace KNmPlpatBD.Tests
