@@ -58,12 +58,14 @@ namespace KNmPlpatBD
 
         /// <summary>
         /// Stores the endpoint values before creating the channel so a later reconnect can rebuild
-        /// it the same way.
+        /// it the same way. The previous channel, if any, is aborted first.
         /// </summary>
         public void Set_Appserver(string valueA, string valueB)
         {
             g_valueA = valueA;
             g_valueB = valueB;
+            if (com != null)
+                ((IClientChannel)com).Abort();
             com = new ServiceWrapper<IGatewayService>(valueA, valueB).Channel;
         }
 
