@@ -98,7 +98,7 @@ namespace KNmPlpatBD
             {
                 throw new COMException(e.Message);
             }
-            catch (CommunicationException ce)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 ret_value = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out  ErrorCount, ref OwnerData);
@@ -108,7 +108,7 @@ namespace KNmPlpatBD
                 }
                 return ret_value;
             }
-            catch (TimeoutException te)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 ret_value = com.AS_ApplyUpdates(ProviderName, Delta, MaxErrors, out  ErrorCount, ref OwnerData);
@@ -160,14 +160,14 @@ namespace KNmPlpatBD
             {
                 throw new COMException(e.Message);
             }
-            catch (CommunicationException ce)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 ret_value = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref p1, ref OwnerData);
                 Params = "";
                 return ret_value;
             }
-            catch (TimeoutException te)
+            catch (TimeoutException)
             {
                 InicializaServer();
                 ret_value = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref p1, ref OwnerData);
@@ -205,7 +205,7 @@ namespace KNmPlpatBD
             {
                 throw new COMException(e.Message);
             }
-            catch (CommunicationException ce)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_DataRequest(ProviderName, p1);
@@ -230,7 +230,7 @@ namespace KNmPlpatBD
             {
                 throw new COMException(e.Message);
             }
-            catch (CommunicationException ce)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 return com.AS_GetProviderNames();
@@ -257,7 +257,7 @@ namespace KNmPlpatBD
             {
                 throw new COMException(e.Message);
             }
-            catch (CommunicationException ce)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 ret_value = com.AS_GetParams(ProviderName, ref OwnerData);
@@ -284,7 +284,7 @@ namespace KNmPlpatBD
             {
                 throw new COMException(e.Message);
             }
-            catch (CommunicationException ce)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 RecsOut = com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
@@ -567,7 +567,7 @@ namespace KNmPlpatBD
             {
                 throw new COMException(e.Message);
             }
-            catch (CommunicationException ce)
+            catch (CommunicationException)
             {
                 InicializaServer();
                 // The cast is repeated because the variable from the try block is out of scope in
@@ -578,7 +578,7 @@ namespace KNmPlpatBD
                 pDataOUT = p1;
                 return ret_value;
             }
-            catch (TimeoutException te)
+            catch (TimeoutException)
             {
                 InicializaServer();
 
