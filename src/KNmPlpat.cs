@@ -246,12 +246,9 @@ namespace KNmPlpatBD
         }
         public object AS_GetParams(string ProviderName, ref object OwnerData)
         {
-            object ret_value;
             try
             {
-                ret_value = com.AS_GetParams(ProviderName, ref OwnerData);
-                return ret_value;
-
+                return com.AS_GetParams(ProviderName, ref OwnerData);
             }
             catch (FaultException e)
             {
@@ -260,8 +257,7 @@ namespace KNmPlpatBD
             catch (CommunicationException)
             {
                 InicializaServer();
-                ret_value = com.AS_GetParams(ProviderName, ref OwnerData);
-                return ret_value;
+                return com.AS_GetParams(ProviderName, ref OwnerData);
             }
             catch (TimeoutException te)
             {
@@ -274,11 +270,9 @@ namespace KNmPlpatBD
         }
         public object AS_RowRequest(string ProviderName, object Row, int RequestType, ref object OwnerData)
         {
-            object RecsOut;
             try
             {
-                RecsOut = com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
-                return RecsOut;
+                return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
             }
             catch (FaultException e)
             {
@@ -287,8 +281,7 @@ namespace KNmPlpatBD
             catch (CommunicationException)
             {
                 InicializaServer();
-                RecsOut = com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
-                return RecsOut;
+                return com.AS_RowRequest(ProviderName, Row, RequestType, ref OwnerData);
             }
             catch (TimeoutException te)
             {
@@ -344,8 +337,7 @@ namespace KNmPlpatBD
                 Object[] pDataOUT;
                 // Input must be an object array; any other type throws and becomes a COM
                 // exception.
-                Object[] pDataIN = (object[])p_data_in;
-                int ret_value = com.ProgramLogin(pDataIN, out pDataOUT, out p_txtError);
+                int ret_value = com.ProgramLogin((object[])p_data_in, out pDataOUT, out p_txtError);
                 p_data_out = pDataOUT;
                 return ret_value;
             }
@@ -472,9 +464,8 @@ namespace KNmPlpatBD
 
             try
             {
-                Object[] pArrIN = (object[])pArrPrograma;
                 Object[] p1;
-                com.BuscarPathProgramaArreglo(pArrIN, pStParams, pStTipUsua, pStCodUsua, out p1);
+                com.BuscarPathProgramaArreglo((object[])pArrPrograma, pStParams, pStTipUsua, pStCodUsua, out p1);
                 pDataOUT = p1;
             }
             catch (FaultException e)
@@ -501,9 +492,7 @@ namespace KNmPlpatBD
 
             try
             {
-                Object[] pDataIN1 = (object[])pDataIN;
-                int ret_value = com.GenerarRMT(pDataIN1);
-                return ret_value;
+                return com.GenerarRMT((object[])pDataIN);
             }
             catch (FaultException e)
             {
@@ -528,8 +517,7 @@ namespace KNmPlpatBD
 
             try
             {
-                Object[] pDataIN2 = (object[])pDataIN;
-                com.AsignaEmpresa(pDataIN2);
+                com.AsignaEmpresa((object[])pDataIN);
             }
             catch (FaultException e)
             {
@@ -557,9 +545,8 @@ namespace KNmPlpatBD
         {
             try
             {
-                object[] pDataIN1 = (object[])pDataIN;
                 object[] p1;
-                int ret_value = com.EjecutarSQL(pDataIN1, out p1, out pStError);
+                int ret_value = com.EjecutarSQL((object[])pDataIN, out p1, out pStError);
                 pDataOUT = p1;
                 return ret_value;
             }
@@ -570,11 +557,8 @@ namespace KNmPlpatBD
             catch (CommunicationException)
             {
                 InicializaServer();
-                // The cast is repeated because the variable from the try block is out of scope in
-                // the catch.
-                object[] pDataIN1 = (object[])pDataIN;
                 object[] p1;
-                int ret_value = com.EjecutarSQL(pDataIN1, out p1, out pStError);
+                int ret_value = com.EjecutarSQL((object[])pDataIN, out p1, out pStError);
                 pDataOUT = p1;
                 return ret_value;
             }
@@ -582,9 +566,8 @@ namespace KNmPlpatBD
             {
                 InicializaServer();
 
-                object[] pDataIN1 = (object[])pDataIN;
                 object[] p1;
-                int ret_value = com.EjecutarSQL(pDataIN1, out p1, out pStError);
+                int ret_value = com.EjecutarSQL((object[])pDataIN, out p1, out pStError);
                 pDataOUT = p1;
                 return ret_value;
             }
