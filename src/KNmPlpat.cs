@@ -135,23 +135,23 @@ namespace KNmPlpatBD
             // holding "".
             if (Params is System.DBNull)
                 Params = "";
-            object[] p1;
+            object[] pArrParams;
             // A single non-array value is wrapped, for example 5 becomes { 5 }.
             if (Params is Object[] && !(Params is System.DBNull))
             {
-                p1 = (object[])Params;
+                pArrParams = (object[])Params;
             }
             else
             {
-                p1 = new object[1];
-                p1[0] = Params;
+                pArrParams = new object[1];
+                pArrParams[0] = Params;
             }
             object ret_value;
             try
             {
-                ret_value = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref p1, ref OwnerData);
-                // Params is reset after the call, so values the server writes back to p1 do not
-                // reach the caller.
+                ret_value = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pArrParams, ref OwnerData);
+                // Params is reset after the call, so values the server writes back to pArrParams
+                // do not reach the caller.
                 Params = "";
                 return ret_value;
 
@@ -163,14 +163,14 @@ namespace KNmPlpatBD
             catch (CommunicationException)
             {
                 InicializaServer();
-                ret_value = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref p1, ref OwnerData);
+                ret_value = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pArrParams, ref OwnerData);
                 Params = "";
                 return ret_value;
             }
             catch (TimeoutException)
             {
                 InicializaServer();
-                ret_value = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref p1, ref OwnerData);
+                ret_value = com.AS_GetRecords(ProviderName, Count, out RecsOut, Options, CommandText, ref pArrParams, ref OwnerData);
                 Params = "";
                 return ret_value;
             }
@@ -186,20 +186,20 @@ namespace KNmPlpatBD
         /// </summary>
         public object AS_DataRequest(string ProviderName, object Data)
         {
-            object[] p1;
+            object[] pArrData;
             if (!(Data is System.DBNull))
             {
-                p1 = (object[])Data;
+                pArrData = (object[])Data;
             }
             else
             {
-                p1 = new object[1];
-                p1[0] = "";
+                pArrData = new object[1];
+                pArrData[0] = "";
             }
 
             try
             {
-                return com.AS_DataRequest(ProviderName, p1);
+                return com.AS_DataRequest(ProviderName, pArrData);
             }
             catch (FaultException e)
             {
@@ -208,7 +208,7 @@ namespace KNmPlpatBD
             catch (CommunicationException)
             {
                 InicializaServer();
-                return com.AS_DataRequest(ProviderName, p1);
+                return com.AS_DataRequest(ProviderName, pArrData);
             }
             catch (TimeoutException te)
             {
@@ -371,22 +371,22 @@ namespace KNmPlpatBD
         /// </summary>
         public int Generic(object pDataIN, out object pDataOUT)
         {
-            object[] p1;
+            object[] pArrIN;
             if (pDataIN is System.DBNull)
             {
-                p1 = new object[1];
-                p1[0] = "";
+                pArrIN = new object[1];
+                pArrIN[0] = "";
             }
             else
             {
-                p1 = (object[])pDataIN;
+                pArrIN = (object[])pDataIN;
             }
 
             try
             {
-                Object[] p2;
-                int ret_value = com.Generic(p1, out p2);
-                pDataOUT = p2;
+                Object[] pArrOUT;
+                int ret_value = com.Generic(pArrIN, out pArrOUT);
+                pDataOUT = pArrOUT;
                 return ret_value;
             }
             catch (FaultException e)
@@ -464,9 +464,9 @@ namespace KNmPlpatBD
 
             try
             {
-                Object[] p1;
-                com.BuscarPathProgramaArreglo((object[])pArrPrograma, pStParams, pStTipUsua, pStCodUsua, out p1);
-                pDataOUT = p1;
+                Object[] pArrOUT;
+                com.BuscarPathProgramaArreglo((object[])pArrPrograma, pStParams, pStTipUsua, pStCodUsua, out pArrOUT);
+                pDataOUT = pArrOUT;
             }
             catch (FaultException e)
             {
@@ -545,9 +545,9 @@ namespace KNmPlpatBD
         {
             try
             {
-                object[] p1;
-                int ret_value = com.EjecutarSQL((object[])pDataIN, out p1, out pStError);
-                pDataOUT = p1;
+                object[] pArrOUT;
+                int ret_value = com.EjecutarSQL((object[])pDataIN, out pArrOUT, out pStError);
+                pDataOUT = pArrOUT;
                 return ret_value;
             }
             catch (FaultException e)
@@ -557,18 +557,18 @@ namespace KNmPlpatBD
             catch (CommunicationException)
             {
                 InicializaServer();
-                object[] p1;
-                int ret_value = com.EjecutarSQL((object[])pDataIN, out p1, out pStError);
-                pDataOUT = p1;
+                object[] pArrOUT;
+                int ret_value = com.EjecutarSQL((object[])pDataIN, out pArrOUT, out pStError);
+                pDataOUT = pArrOUT;
                 return ret_value;
             }
             catch (TimeoutException)
             {
                 InicializaServer();
 
-                object[] p1;
-                int ret_value = com.EjecutarSQL((object[])pDataIN, out p1, out pStError);
-                pDataOUT = p1;
+                object[] pArrOUT;
+                int ret_value = com.EjecutarSQL((object[])pDataIN, out pArrOUT, out pStError);
+                pDataOUT = pArrOUT;
                 return ret_value;
             }
             catch (Exception e)
