@@ -137,7 +137,7 @@ namespace KNmPlpatBD
                 Params = "";
             object[] pArrParams;
             // A single non-array value is wrapped, for example 5 becomes { 5 }.
-            if (Params is Object[] && !(Params is System.DBNull))
+            if (Params is Object[])
             {
                 pArrParams = (object[])Params;
             }
